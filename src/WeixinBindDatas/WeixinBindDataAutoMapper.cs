@@ -2,9 +2,6 @@ using AutoMapper;
 using Mirero.Framework.WeixinBindDatas;
 using Mirero.Framework.WeixinBindDatas.Dos;
 using Saas.Dos;
-using Saas.Uow;
-using Saas.Weixin.Mp.Helpers;
-using Saas.Dtos;
 using Saas.Entitys;
 
 namespace Mirero.WeixinBindDatas

@@ -3,12 +3,9 @@ using Abp.Domain.Repositories;
 using Mirero.SaasCore.ProcessConfs;
 using Mirero.Saas.Timing;
 using Saas.Dos;
-using Saas.Dtos;
 using Saas.InnerData;
 using System.Threading.Tasks;
 using Abp.Domain.Uow;
-using Saas.Uow;
-using Saas.Domain.Repositories;
 using Saas.Entitys;
 using Saas.Domain.Services;
 

@@ -1,6 +1,5 @@
 using Saas.BillPushed.Domain;
 using Saas.BillPushed.Service.Repositories;
-using Saas.Collections.Extensions;
 using Saas.InnerData;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using Saas.InnerData.BillInformation;
 using Saas.Domain.Services;
 using Mirero.Saas.BillPushed.Domain;
 using Saas.Entitys;
-using Saas.Dos.Bills;
 using Saas.Accounting.Domain.Share.Entitys.Bills;
 
 namespace Mirero.Framework.BillPushed.DomainService

@@ -106,6 +106,17 @@ namespace Mirero.Tests
         }
 
         [Fact]
+        public async Task UntieWeChatAsync_removes_a_binding_that_has_no_Weixin_login()
+        {
+            Resolve<IRepository<WeixinBindData, int>>().Insert(new WeixinBindData { TenantId = _tenantId, UserId = _zhangId, WxOpenId = "oZhang" });
+            AbpSession.TenantId = _tenantId;
+
+            await WithUnitOfWorkAsync(() => Manager.UntieWeChatAsync(_zhangId));
+
+            Assert.Empty(Rows);
+        }
+
+        [Fact]
         public async Task Unknown_user_or_tenant_throws()
         {
             var e = await Assert.ThrowsAsync<Exception>(() => BindAsync(999, "oX"));

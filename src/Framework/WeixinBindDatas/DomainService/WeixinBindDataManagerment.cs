@@ -204,16 +204,21 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
                 var user = await GetUserName(userId, tenantId);
 
                 var userlogins = await _userManager.GetLoginsAsync(user);
-                // Only the first Weixin login is removed; if the user has no such login, login is
-                // null here.
+                // Only the first Weixin login is removed, if the user has one.
                 var login = userlogins.Where(u => u.LoginProvider == "Weixin").FirstOrDefault();
-                await _userManager.RemoveLoginAsync(user, login.LoginProvider, login.ProviderKey);
+                if (login != null)
+                {
+                    await _userManager.RemoveLoginAsync(user, login.LoginProvider, login.ProviderKey);
+                }
 
-                // The Identity login is removed before the binding row is deleted. If this delete
-                // fails, the login is already gone.
+                // The Identity login is removed before the binding row, if there is one, is deleted.
+                // If this delete fails, the login is already gone.
                 using (UnitOfWorkManager.Current.SetTenantId(null))
                 {
-                    await _repository.DeleteAsync(bindData.Id);
+                    if (bindData != null)
+                    {
+                        await _repository.DeleteAsync(bindData.Id);
+                    }
                 }
             }
             catch (Exception ex)

@@ -80,7 +80,7 @@ namespace Mirero.Tests
         [Fact]
         public async Task DeleteAsync_and_DeleteUserWeixinDataAsync_remove_only_the_given_rows()
         {
-            var zhang = await BindAsync(_zhangId, "oZhang");
+            await BindAsync(_zhangId, "oZhang");
             await BindAsync(_zhangId, "oZhang2");
             await BindAsync(_liId, "oLi");
             var li = await BindAsync(_liId, "oLi2");

@@ -62,7 +62,7 @@ namespace Mirero.Framework.BillPushed.DomainService
                 }
                 // One query per target type; results are appended in the order of targetNames and
                 // are not deduplicated.
-                var linkdown = await _linkDownDapperRepository.GetAllLinkDwonAsync(Upper.BillType, sourceId, Low.BillType);
+                var linkdown = await _linkDownDapperRepository.GetAllLinkDownAsync(Upper.BillType, sourceId, Low.BillType);
 
                 result.AddRange(linkdown);
             }
@@ -96,7 +96,7 @@ namespace Mirero.Framework.BillPushed.DomainService
                     throw new Exception("请检查上游单据基础信息!");
                 }
                 // The argument order here is upper type, lower type, then id, unlike
-                // GetAllLinkDwonAsync.
+                // GetAllLinkDownAsync.
                 var linkup = await _linkDownDapperRepository.GetAllLinkUpAsync( Upper.BillType,Lower.BillType, targetId);
 
                 result.AddRange(linkup);

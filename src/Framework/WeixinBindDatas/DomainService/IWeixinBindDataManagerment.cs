@@ -16,9 +16,9 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
 
         Task DeleteAsync(int id);
 
-        Task DeleteUserWeixinDataAsync(int? tanantId, int userId);
+        Task DeleteUserWeixinDataAsync(int? tenantId, int userId);
 
-        Task<WeixinBindData> GetUserBindDataAsync(int? tanantId, int userId);
+        Task<WeixinBindData> GetUserBindDataAsync(int? tenantId, int userId);
 
         Task UntieWeChatAsync(int userId);
     }

@@ -134,16 +134,16 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
         /// <summary>
         /// 清除租户用户微信绑定数据
         /// </summary>
-        /// <param name="tanantId"></param>
+        /// <param name="tenantId"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public async Task DeleteUserWeixinDataAsync(int? tanantId, int userId)
+        public async Task DeleteUserWeixinDataAsync(int? tenantId, int userId)
         {
             // Removes every binding for this user and tenant, not only the first. A null tenant id
             // matches host rows.
             using (UnitOfWorkManager.Current.SetTenantId(null))
             {
-                var datas = await _repository.GetAllListAsync(u => u.UserId == userId && u.TenantId == tanantId);
+                var datas = await _repository.GetAllListAsync(u => u.UserId == userId && u.TenantId == tenantId);
                 foreach (var data in datas)
                 {
                     _repository.Delete(data);
@@ -169,16 +169,16 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
         /// <summary>
         /// 获取用户绑定数据
         /// </summary>
-        /// <param name="tanantId"></param>
+        /// <param name="tenantId"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public async Task<WeixinBindData> GetUserBindDataAsync(int? tanantId, int userId)
+        public async Task<WeixinBindData> GetUserBindDataAsync(int? tenantId, int userId)
         {
             // When more than one binding matches, the first in list order is returned. Returns
             // null when nothing matches.
             using (UnitOfWorkManager.Current.SetTenantId(null))
             {
-                var list = await _repository.GetAllListAsync(u => u.UserId == userId && u.TenantId == tanantId);
+                var list = await _repository.GetAllListAsync(u => u.UserId == userId && u.TenantId == tenantId);
                 return list.FirstOrDefault();
             }
 

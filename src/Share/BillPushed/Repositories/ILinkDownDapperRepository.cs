@@ -9,7 +9,7 @@ namespace Saas.BillPushed.Service.Repositories
     /// </summary>
     public interface ILinkDownDapperRepository
     {
-        Task<List<LinkDownBase>> GetAllLinkDwonAsync(int upperType, int sourceId, int lowerType);
+        Task<List<LinkDownBase>> GetAllLinkDownAsync(int upperType, int sourceId, int lowerType);
 
         Task<List<LinkUpBase>> GetAllLinkUpAsync(int upperType, int lowerType, int targetId);
     }

@@ -20,7 +20,7 @@ namespace Saas.BillPushed.Service.Repositories
             _repository = repository;
         }
 
-        public async Task<List<LinkDownBase>> GetAllLinkDwonAsync(int upperType, int sourceId, int lowerType)
+        public async Task<List<LinkDownBase>> GetAllLinkDownAsync(int upperType, int sourceId, int lowerType)
         {
             var links = await _repository.GetAllListAsync(l => l.UpperBillType == upperType && l.UpperBillId == sourceId && l.LowerBillType == lowerType);
             return links.Select(l => new LinkDownBase { BillType = l.LowerBillType, BillId = l.LowerBillId }).ToList();

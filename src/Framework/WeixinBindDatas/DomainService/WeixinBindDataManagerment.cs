@@ -75,12 +75,12 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
         public async Task<WeixinBindDataDo> CreateAsync(WeixinBindDataDo entityDo)
         {
             //注册登录方式
-            User user = await GetUserName(entityDo.UserId, entityDo.TenantId);
+            User user = await GetUser(entityDo.UserId, entityDo.TenantId);
 
             // The provider key is tenant id, user id and open id joined with underscores, for
             // example "3_42_oAbc". One open id can therefore be linked to several users or tenants
             // without clashing.
-            var wxOpenId = user.TenantId.ToString() + "_" + user.Id.ToString() + "_" + entityDo.WxOpenId;
+            var wxProviderKey = user.TenantId.ToString() + "_" + user.Id.ToString() + "_" + entityDo.WxOpenId;
 
             //插入登录方式
             await UnitOfWorkManager.WithUnitOfWorkAsync(async () =>
@@ -89,7 +89,7 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
                 // tenant the key begins with "_".
                 using (UnitOfWorkManager.Current.SetTenantId(user.TenantId))
                 {
-                    var userLogin = await _userLoginRepository.FirstOrDefaultAsync(u => u.LoginProvider == "Weixin" && u.ProviderKey == wxOpenId);
+                    var userLogin = await _userLoginRepository.FirstOrDefaultAsync(u => u.LoginProvider == "Weixin" && u.ProviderKey == wxProviderKey);
                     // An existing Weixin login with this key is kept as it is, so calling this
                     // again adds no duplicate login.
                     if (userLogin == null)
@@ -99,7 +99,7 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
                             TenantId = user.TenantId,
                             UserId = user.Id,
                             LoginProvider = "Weixin",
-                            ProviderKey = wxOpenId
+                            ProviderKey = wxProviderKey
                         });
 
                         await UnitOfWorkManager.Current.SaveChangesAsync();
@@ -201,7 +201,7 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
 
                 var bindData = list.FirstOrDefault();
 
-                var user = await GetUserName(userId, tenantId);
+                var user = await GetUser(userId, tenantId);
 
                 var userlogins = await _userManager.GetLoginsAsync(user);
                 // Only the first Weixin login is removed, if the user has one.
@@ -238,7 +238,7 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
         {
             // Same login registration as CreateAsync. The provider key format must stay the same
             // so the lookup finds logins created there.
-            User user = await GetUserName(entityDo.UserId, entityDo.TenantId);
+            User user = await GetUser(entityDo.UserId, entityDo.TenantId);
 
             var wxProviderKey = user.TenantId.ToString() + "_" + user.Id.ToString() + "_" + entityDo.WxOpenId;
 
@@ -309,7 +309,7 @@ namespace Mirero.Framework.WeixinBindDatas.DomainService
         /// <param name="UserId"></param>
         /// <param name="TenantId"></param>
         /// <returns></returns>
-        private async Task<User> GetUserName(int UserId, int? TenantId)
+        private async Task<User> GetUser(int UserId, int? TenantId)
         {
             // Looks up the user under the given tenant in its own unit of work and throws when the
             // user is not found. Callers therefore never receive null.
